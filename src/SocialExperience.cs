@@ -1,0 +1,105 @@
+using UnityEngine;
+using Soomla;
+using Soomla.Misc;
+using Soomla.Profile;
+
+/// <summary>
+/// Social panel: a click while logged out starts a login, and the pending action runs once login
+/// finishes.
+/// </summary>
+public class SocialExperience : MonoBehaviour
+{
+	public UIButton likeUs;
+	public UIButton shareFacebook;
+	public UILabel errormsg;
+	private bool isInit = false;
+	private bool isLiking  = false;
+	private bool isSharing = false;
+
+	private Provider targetProvider = Provider.FACEBOOK;
+	// Use this for initialization
+	void Start ()
+	{
+		UIEventListener.Get (likeUs.gameObject).onClick += this.OnLikeUsClick;
+		UIEventListener.Get (shareFacebook.gameObject).onClick += this.OnShareClick;
+
+		// Subscriptions are made before Initialize so the initialized event is not missed.
+		ProfileEvents.OnSoomlaProfileInitialized += () => {
+			isInit= true;
+		};
+
+		// Only one pending action runs per login; liking takes precedence over sharing.
+		ProfileEvents.OnLoginFinished += (UserProfile, payload) => {
+			if (isLiking)
+			{
+				isLiking = false;
+				
+				SoomlaProfile.Like(targetProvider, "YOUR_FACEBOOK_PAGE_ID", null);
+			}
+			else if (isSharing)
+			{
+				isSharing = false;
+
+				SoomlaProfile.UpdateStatus(targetProvider, "new status", "", null);
+			}
+		};
+		
+		// Any failed, cancelled or ended login clears the pending flags so a later login does not
+		// fire a stale action.
+		ProfileEvents.OnLoginFailed += (provider, arg2, arg3) => {
+			isLiking = false;
+			isSharing = false;
+		};
+		
+		ProfileEvents.OnLoginCancelled += (provider, arg2) => {
+			isLiking = false;
+			isSharing = false;
+		};
+		
+		ProfileEvents.OnLogoutFinished += (obj) => {
+			isLiking = false;
+			isSharing = false;
+		};
+		SoomlaProfile.Initialize ();	
+		Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.Small);
+	}
+
+
+	void OnLikeUsClick (GameObject o)
+	{
+		Debug.Log("Like Clicked");
+				
+		if (SoomlaProfile.IsLoggedIn (targetProvider)) {
+			errormsg.text = "Liking";
+			SoomlaProfile.Like (targetProvider, "YOUR_FACEBOOK_PAGE_ID", null);
+		} else if (isInit) {
+			
+			errormsg.text = "Logging in";		
+			SoomlaProfile.Login (targetProvider, null, null);
+		}else
+		{
+			errormsg.text = "ni=ot yet Init";
+		}
+	}
+
+	void OnShareClick (GameObject o)
+	{
+		Debug.Log("SHare Clicked");
+		if (SoomlaProfile.IsLoggedIn (targetProvider)) {
+			errormsg.text = "Liking in share";
+			SoomlaProfile.Like (targetProvider, "examplestudio", null);
+			// Coins are added on every click while logged in, with no once-only check.
+			Preferences.addCoins(20000);
+		} else if (isInit) {			
+			errormsg.text = "share login";
+			SoomlaProfile.Login (targetProvider, null, null);
+		}else
+		{
+			errormsg.text = "Init is false";
+		}
+	}
+
+	void OnInviteFriendsClick (GameObject o)
+	{}
+
+}
