@@ -81,7 +81,7 @@ public static class Player
 		return !Engine.quit;
 	}
 
-	/// <summary>A finger down at start, moved dx pixels in the given number of frames, then lifted.</summary>
+	/// <summary>A finger down at start, moved dx pixels in the given number of frames, lifted, and a frame after.</summary>
 	static void gesture(Vector3 start, float dx, int moves)
 	{
 		int level = Engine.level;
@@ -98,10 +98,13 @@ public static class Player
 			if (Engine.quit || Engine.level != level) return;
 			Engine.step(new[] { touch });
 		}
+		if (!Engine.quit && Engine.level == level) Engine.step();
 	}
 
+	/// <summary>Runs the first frame of a scene just loaded, so its Start has run, then prints the changes.</summary>
 	static void show()
 	{
+		if (Time.timeSinceLevelLoad == 0 && !Engine.quit) Engine.step();
 		Dictionary<GameObject, string> now = new Dictionary<GameObject, string>();
 		foreach (GameObject go in Engine.objects)
 			if (go.activeInHierarchy) now[go] = describe(go);
@@ -139,7 +142,7 @@ public static class Player
 		if (label != null) text += " \"" + label.text + "\"";
 		if (sprite != null) text += " sprite " + (sprite.sprite == null ? "none" : sprite.sprite.name == "" ? "blank" : sprite.sprite.name);
 		if (uisprite != null) text += " sprite " + uisprite.spriteName;
-		if (go.GetComponent<Rigidbody2D>() != null) text += string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", go.transform.position.x, go.transform.position.y);
+		if (go.GetComponent<BoxCollider2D>() != null) text += string.Format(CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", go.transform.position.x, go.transform.position.y);
 		return text;
 	}
 }

@@ -100,7 +100,7 @@ public class EndLevelTouchScript : MonoBehaviour {
 		}else if(gametype == 1){
 			// Endless gold is the score times 1.2 rounded up, so a score of 5000 gives 6000 gold.
 			// It has no star bonus.
-			gold = Mathf.CeilToInt(score * 1.2f);
+			gold = Mathf.CeilToInt(score * 12 / 10f);
 			Preferences.addCoins(gold); 
 			comment = gtInifiniteComment();
 			GameObject.Find ("next").SetActive (false);
@@ -172,9 +172,9 @@ public class EndLevelTouchScript : MonoBehaviour {
 
 		// The bonus is the score times stars over 3. With a score of 6000 and 2 stars, that is
 		// 7200 plus 4000, so 11200 gold. This must equal gold1 plus gold2.
-		gold = starsachieved == 0 ? Mathf.CeilToInt(score * 1.2f) : Mathf.CeilToInt(score * 1.2f)+ 
+		gold = starsachieved == 0 ? Mathf.CeilToInt(score * 12 / 10f) : Mathf.CeilToInt(score * 12 / 10f)+ 
 							Mathf.CeilToInt(score * (starsachieved/3f));
-		gold1 = Mathf.CeilToInt(score * 1.2f); // variables for displaying gold title in scene will not be used elsewhere
+		gold1 = Mathf.CeilToInt(score * 12 / 10f); // variables for displaying gold title in scene will not be used elsewhere
 		gold2 = starsachieved == 0 ? 0 : Mathf.CeilToInt(score * (starsachieved/3f));
 
 		Preferences.addCoins(gold); 

@@ -29,7 +29,7 @@ public class HUDScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		scorekeeper.text=score.ToString();
-		goldscore.text=Mathf.CeilToInt(score*1.2f).ToString();
+		goldscore.text=Mathf.CeilToInt(score*12/10f).ToString();
 	}
 
 	public void increaseScore(int addscore)

@@ -75,7 +75,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy) foreach (MonoBehaviour b in behaviours(go)) enable(b);
 		}
 
-		/// <summary>One frame: Start, physics and triggers, the NGUI click, Update, Invokes, OnGUI, end of frame.</summary>
+		/// <summary>One frame: Start, physics and triggers, Update, the NGUI click, Invokes, OnGUI, end of frame.</summary>
 		public static void step(Touch[] frameTouches = null, bool escapeDown = false, GameObject click = null, string press = null)
 		{
 			frame++;
@@ -87,9 +87,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live())
 				if (!b.started) { b.started = true; send(b, "Start"); }
 			physics();
-			if (click) foreach (MonoBehaviour b in behaviours(click)) send(b, "OnClick");
 			foreach (MonoBehaviour b in live())
 				if (b.started && b.gameObject.activeInHierarchy) send(b, "Update");
+			if (click) foreach (MonoBehaviour b in behaviours(click)) send(b, "OnClick");
 			foreach (var call in invokes.ToArray())
 				if (call.Item1 <= frame * frameTime + 1e-4)
 				{
