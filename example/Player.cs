@@ -33,6 +33,7 @@ public static class Player
 		if (words.Length == 0) return !Engine.quit;
 		Engine.output("> " + line.Trim());
 		string argument = words.Length > 1 ? words[1].Trim() : "";
+		int level = Engine.level;
 		float number;
 		bool numeric = float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 		switch (words[0])
@@ -59,13 +60,16 @@ public static class Player
 				GameObject clicked = GameObject.Find(argument);
 				if (!clicked) return missing(argument);
 				Engine.step(click: clicked);
+				settle(level);
 				break;
 			case "key" when argument == "escape":
 				Engine.step(escapeDown: true);
+				settle(level);
 				break;
 			case "press":
 				if (!Engine.drewButton(argument)) return missing(argument);
 				Engine.step(press: argument);
+				settle(level);
 				break;
 			default:
 				Engine.output("cannot read: " + line.Trim());
@@ -98,6 +102,12 @@ public static class Player
 			if (Engine.quit || Engine.level != level) return;
 			Engine.step(new[] { touch });
 		}
+		settle(level);
+	}
+
+	/// <summary>The frame after an input, unless it ended the game or loaded a scene.</summary>
+	static void settle(int level)
+	{
 		if (!Engine.quit && Engine.level == level) Engine.step();
 	}
 

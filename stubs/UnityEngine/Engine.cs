@@ -65,6 +65,7 @@ namespace UnityEngine
 			scene.Clear();
 			invokes.Clear();
 			touching.Clear();
+			drawn.Clear();
 			level = n;
 			levelFrame = frame;
 			print("scene " + n + " loaded");
