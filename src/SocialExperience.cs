@@ -75,10 +75,11 @@ public class SocialExperience : MonoBehaviour
 		} else if (isInit) {
 			
 			errormsg.text = "Logging in";		
+			isLiking = true;
 			SoomlaProfile.Login (targetProvider, null, null);
 		}else
 		{
-			errormsg.text = "ni=ot yet Init";
+			errormsg.text = "not yet Init";
 		}
 	}
 
@@ -92,6 +93,7 @@ public class SocialExperience : MonoBehaviour
 			Preferences.addCoins(20000);
 		} else if (isInit) {			
 			errormsg.text = "share login";
+			isSharing = true;
 			SoomlaProfile.Login (targetProvider, null, null);
 		}else
 		{

@@ -38,9 +38,10 @@ namespace UnityEngine
 		public static bool quit { get; internal set; }
 		public static IList<GameObject> objects { get { return scene.ToArray(); } }
 
+		/// <summary>A new run: the last scene is unloaded (OnDisable to all), prefs emptied, the clock and Random restarted.</summary>
 		public static void reset()
 		{
-			scene.Clear();
+			foreach (GameObject go in scene.ToArray()) destroyNow(go);
 			invokes.Clear();
 			doomed.Clear();
 			nextFrame.Clear();
