@@ -54,7 +54,7 @@ public static class Player
 				gesture(new Vector3(Screen.width / 2, Screen.height / 2, 0), number, 30);
 				break;
 			case "move" when numeric && Camera.main:
-				gesture(new Vector3((number - Camera.main.transform.position.x + 7.5f) / 15f * Screen.width, Screen.height / 2, 0), 0, 0);
+				gesture(new Vector3(Camera.main.WorldToScreenPoint(new Vector3(number, 0, 0)).x, Screen.height / 2, 0), 0, 0);
 				break;
 			case "click":
 				GameObject clicked = GameObject.Find(argument);

@@ -70,6 +70,10 @@ public class LoadLevelSelect : MonoBehaviour {
 					GameObject.Find("txt"+i).GetComponent<TextMesh>().text=string.Empty;
 				}
 			}
+			else
+			{
+				GameObject.Find("txt"+i).GetComponent<TextMesh>().text=string.Empty;
+			}
 		}
 	}
 

@@ -60,6 +60,7 @@ public class LevelSelectTests : SceneTest
 		Assert.Equal(new[] { "#19", "#20" }, new[] { text("txt1"), text("txt2") });
 		Assert.Equal("tomatoes3", sprite("pot2"));
 		Assert.Equal("", sprite("pot3"));
+		Assert.Equal("", text("txt3"));
 		run("tap pot3");
 		Assert.Equal(3, Engine.level);
 		run("swipe 200");
