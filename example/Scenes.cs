@@ -34,14 +34,14 @@ public static class Scenes
 		MessageBox box = messageBox();
 		back(0, true, box);
 		ExitScript exit = new GameObject("ExitScript").AddComponent<ExitScript>();
-		exit.XExit = button("exit", null);
+		exit.XExit = widget<UIButton>("exit", null);
 		exit.ExitApplication = true;
 		exit.msgbx = box;
 		GameObject socialPanel = new GameObject("SocialExperience");
 		SocialExperience social = socialPanel.AddComponent<SocialExperience>();
-		social.likeUs = button("like", socialPanel);
-		social.shareFacebook = button("share", socialPanel);
-		social.errormsg = label("errormsg", socialPanel);
+		social.likeUs = widget<UIButton>("like", socialPanel);
+		social.shareFacebook = widget<UIButton>("share", socialPanel);
+		social.errormsg = widget<UILabel>("errormsg", socialPanel);
 	}
 
 	static void game()
@@ -54,8 +54,8 @@ public static class Scenes
 		sound(pot, "catch");
 		pot.AddComponent<BoxCollider2D>().size = new Vector2(2, 1);
 		HUDScript hud = camera().AddComponent<HUDScript>();
-		hud.scorekeeper = label("score", null);
-		hud.goldscore = label("gold", null);
+		hud.scorekeeper = widget<UILabel>("score", null);
+		hud.goldscore = widget<UILabel>("gold", null);
 		for (int i = 1; i <= 6; i++) make("life" + i, -7 + i, 4.5f);
 		GameObject floor = make("floor", 0, -7);
 		floor.AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
@@ -67,11 +67,11 @@ public static class Scenes
 		sound(new GameObject("game pages-12"), "game pages-12");
 		GameButtons buttons = new GameObject("GameButtons").AddComponent<GameButtons>();
 		sound(buttons.gameObject, "button");
-		buttons.pausebutton = button("pause", null).gameObject;
+		buttons.pausebutton = widget<UIButton>("pause", null).gameObject;
 		buttons.pausemenu = new GameObject("pausemenu");
-		buttons.resumebutton = button("resume", buttons.pausemenu).gameObject;
-		buttons.restartbutton = button("restart", buttons.pausemenu).gameObject;
-		buttons.exitbutton = button("exit", buttons.pausemenu).gameObject;
+		buttons.resumebutton = widget<UIButton>("resume", buttons.pausemenu).gameObject;
+		buttons.restartbutton = widget<UIButton>("restart", buttons.pausemenu).gameObject;
+		buttons.exitbutton = widget<UIButton>("exit", buttons.pausemenu).gameObject;
 		buttons.pausemenu.SetActive(false);
 		buttons.msgbx = messageBox();
 	}
@@ -140,8 +140,8 @@ public static class Scenes
 			UILabel[] labels = new UILabel[6];
 			for (int i = 0; i < 6; i++)
 			{
-				sprites[i] = button("pot" + (page * 6 + i + 1), panel).gameObject.AddComponent<UISprite>();
-				labels[i] = label("txt" + (page * 6 + i + 1), panel);
+				sprites[i] = widget<UIButton>("pot" + (page * 6 + i + 1), panel).gameObject.AddComponent<UISprite>();
+				labels[i] = widget<UILabel>("txt" + (page * 6 + i + 1), panel);
 			}
 			pots.pot1 = sprites[0]; pots.pot2 = sprites[1]; pots.pot3 = sprites[2];
 			pots.pot4 = sprites[3]; pots.pot5 = sprites[4]; pots.pot6 = sprites[5];
@@ -168,12 +168,12 @@ public static class Scenes
 		sound(panel, null);
 		shop.buttonpressed = clip("button");
 		shop.thispanel = panel;
-		shop.btnactivatebonuslives = button(shopItems[0], panel);
-		shop.btnunlockinfinite = button(shopItems[1], panel);
-		shop.btngetextralife = button(shopItems[2], panel);
-		shop.btnUnlockPepper = button(shopItems[3], panel);
-		shop.btnlikeus = button(shopItems[4], panel);
-		shop.goldcoins = label("gold", panel);
+		shop.btnactivatebonuslives = widget<UIButton>(shopItems[0], panel);
+		shop.btnunlockinfinite = widget<UIButton>(shopItems[1], panel);
+		shop.btngetextralife = widget<UIButton>(shopItems[2], panel);
+		shop.btnUnlockPepper = widget<UIButton>(shopItems[3], panel);
+		shop.btnlikeus = widget<UIButton>(shopItems[4], panel);
+		shop.goldcoins = widget<UILabel>("gold", panel);
 		shop.msgbx = messageBox();
 	}
 
@@ -193,19 +193,19 @@ public static class Scenes
 		AdColony.zoneReward = videoReward;
 		GameObject panel = new GameObject("GetCoins");
 		GetCoins store = panel.AddComponent<GetCoins>();
-		store.Coin500000 = button("Coin500000", panel);
-		store.Coin1000000 = button("Coin1000000", panel);
-		store.Coin2500000 = button("Coin2500000", panel);
-		store.Coin6000000 = button("Coin6000000", panel);
-		store.Coin15000000 = button("Coin15000000", panel);
-		store.Coin30000000 = button("Coin30000000", panel);
-		store.LikeUs = button("likeus", panel);
-		store.WatchVideo = button("watchvideo", panel);
-		store.WatchVideo2 = button("watchvideo2", panel);
+		store.Coin500000 = widget<UIButton>("Coin500000", panel);
+		store.Coin1000000 = widget<UIButton>("Coin1000000", panel);
+		store.Coin2500000 = widget<UIButton>("Coin2500000", panel);
+		store.Coin6000000 = widget<UIButton>("Coin6000000", panel);
+		store.Coin15000000 = widget<UIButton>("Coin15000000", panel);
+		store.Coin30000000 = widget<UIButton>("Coin30000000", panel);
+		store.LikeUs = widget<UIButton>("likeus", panel);
+		store.WatchVideo = widget<UIButton>("watchvideo", panel);
+		store.WatchVideo2 = widget<UIButton>("watchvideo2", panel);
 		store.WatchVideo.gameObject.SetActive(false);
 		store.WatchVideo2.gameObject.SetActive(false);
-		store.goldcoins = label("gold", panel);
-		store.errormsg = label("errormsg", panel);
+		store.goldcoins = widget<UILabel>("gold", panel);
+		store.errormsg = widget<UILabel>("errormsg", panel);
 	}
 
 	/// <summary>What scenes 4 and 5 share: the camera with a sound, the coin balance, and back to 0.</summary>
@@ -250,10 +250,10 @@ public static class Scenes
 	{
 		GameObject panel = new GameObject("messagebox");
 		MessageBox box = panel.AddComponent<MessageBox>();
-		box.title = label("title", panel);
-		box.message = label("message", panel);
-		box.yes = button("yes", panel);
-		box.no = button("no", panel);
+		box.title = widget<UILabel>("title", panel);
+		box.message = widget<UILabel>("message", panel);
+		box.yes = widget<UIButton>("yes", panel);
+		box.no = widget<UIButton>("no", panel);
 		panel.SetActive(false);
 		return box;
 	}
@@ -278,18 +278,12 @@ public static class Scenes
 		return make(name, x, y).AddComponent<TextMesh>();
 	}
 
-	static UIButton button(string name, GameObject parent)
+	/// <summary>An NGUI widget, in its panel when it has one.</summary>
+	static T widget<T>(string name, GameObject parent) where T : Component, new()
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
-		return go.AddComponent<UIButton>();
-	}
-
-	static UILabel label(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		return go.AddComponent<UILabel>();
+		return go.AddComponent<T>();
 	}
 
 	static void sound(GameObject go, string clipName)

@@ -41,12 +41,8 @@ namespace UnityEngine
 		/// <summary>A new run: the last scene is unloaded (OnDisable to all), prefs emptied, the clock and Random restarted.</summary>
 		public static void reset()
 		{
-			foreach (GameObject go in scene.ToArray()) destroyNow(go);
-			invokes.Clear();
-			doomed.Clear();
+			unload();
 			nextFrame.Clear();
-			touching.Clear();
-			drawn.Clear();
 			frame = levelFrame = 0;
 			pendingLevel = level = -1;
 			quit = false;
@@ -62,11 +58,7 @@ namespace UnityEngine
 		/// <summary>Unloads the scene (OnDisable to all) and builds scene n; its OnEnables follow the build.</summary>
 		public static void load(int n)
 		{
-			foreach (GameObject go in scene.ToArray()) destroyNow(go);
-			scene.Clear();
-			invokes.Clear();
-			touching.Clear();
-			drawn.Clear();
+			unload();
 			level = n;
 			levelFrame = frame;
 			print("scene " + n + " loaded");
@@ -75,6 +67,16 @@ namespace UnityEngine
 			finally { building = false; }
 			foreach (GameObject go in scene.ToArray())
 				if (go.activeInHierarchy) foreach (MonoBehaviour b in behaviours(go)) enable(b);
+		}
+
+		/// <summary>Every object unloaded (OnDisable to all), with its timers, triggers and GUI.</summary>
+		static void unload()
+		{
+			foreach (GameObject go in scene.ToArray()) destroyNow(go);
+			invokes.Clear();
+			doomed.Clear();
+			touching.Clear();
+			drawn.Clear();
 		}
 
 		/// <summary>One frame: Start, physics and triggers, Update, the NGUI click, Invokes, OnGUI, end of frame.</summary>
