@@ -33,10 +33,16 @@ public static class Scenes
 		coinBalance();
 		MessageBox box = messageBox();
 		back(0, true, box);
-		ExitScript exit = new GameObject("ExitScript").AddComponent<ExitScript>();
-		exit.XExit = widget<UIButton>("exit", null);
-		exit.ExitApplication = true;
-		exit.msgbx = box;
+		// ExitScript buttons: exit asks to quit; play, shop and coins load scenes 3, 4 and 5.
+		string[] buttons = { "exit", "play", "shop", "coins" };
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			ExitScript exit = new GameObject("ExitScript").AddComponent<ExitScript>();
+			exit.XExit = widget<UIButton>(buttons[i], null);
+			exit.ExitApplication = i == 0;
+			exit.LoadLevel = i + 2;
+			exit.msgbx = box;
+		}
 		GameObject socialPanel = new GameObject("SocialExperience");
 		SocialExperience social = socialPanel.AddComponent<SocialExperience>();
 		social.likeUs = widget<UIButton>("like", socialPanel);

@@ -20,6 +20,14 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
+	public void menuButtonLoadsItsScene()
+	{
+		start(0);
+		run("click shop");
+		Assert.Equal(4, Engine.level);
+	}
+
+	[Fact]
 	public void escapeInTheMenuAsksAndYesQuits()
 	{
 		start(0);
