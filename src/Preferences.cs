@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The saved game over PlayerPrefs: coins, the like, the shop's unlocks, extra lives, and stars and
-/// high score per level. Flags are stored as 1 or 0.
+/// The saved game over PlayerPrefs: coins, the like, the share, the shop's unlocks, extra lives, and stars
+/// and high score per level. Flags are stored as 1 or 0.
 /// </summary>
 public static class Preferences {
 
@@ -20,6 +20,14 @@ public static class Preferences {
 
 	public static void likeFB(){
 		PlayerPrefs.SetInt("fbliked",1);
+	}
+
+	public static bool hasFBShared(){
+		return PlayerPrefs.GetInt("fbshared",0)==1;
+	}
+
+	public static void shareFB(){
+		PlayerPrefs.SetInt("fbshared",1);
 	}
 
 	public static bool isPepperUnlocked(){

@@ -87,10 +87,13 @@ public class SocialExperience : MonoBehaviour
 	{
 		Debug.Log("SHare Clicked");
 		if (SoomlaProfile.IsLoggedIn (targetProvider)) {
-			errormsg.text = "Liking in share";
-			SoomlaProfile.Like (targetProvider, "examplestudio", null);
-			// Coins are added on every click while logged in, with no once-only check.
-			Preferences.addCoins(20000);
+			errormsg.text = "Sharing";
+			SoomlaProfile.UpdateStatus (targetProvider, "new status", "", null);
+			// The share reward is paid once.
+			if (!Preferences.hasFBShared ()) {
+				Preferences.shareFB ();
+				Preferences.addCoins(20000);
+			}
 		} else if (isInit) {			
 			errormsg.text = "share login";
 			isSharing = true;

@@ -96,9 +96,13 @@ public class StoreTests : SceneTest
 		run("click share");
 		Assert.True(printed("social: FACEBOOK status \"new status\""));
 		Assert.Equal(-1, pref("coins"));
+		output.Clear();
 		run("click share");
-		Assert.Equal("Liking in share", text("errormsg"));
-		Assert.True(printed("like of page examplestudio"));
+		Assert.Equal("Sharing", text("errormsg"));
+		Assert.True(printed("social: FACEBOOK status \"new status\""));
+		Assert.False(printed("like of page"));
+		Assert.Equal(20000, pref("coins"));
+		run("click share");
 		Assert.Equal(20000, pref("coins"));
 	}
 }
