@@ -15,6 +15,12 @@ public class SocialExperience : MonoBehaviour
 	private bool isInit = false;
 	private bool isLiking  = false;
 	private bool isSharing = false;
+	// Kept so OnDestroy can take them off the static events again.
+	private System.Action onInitialized;
+	private System.Action<UserProfile, string> onLoginFinished;
+	private System.Action<Provider, string, string> onLoginFailed;
+	private System.Action<Provider, string> onLoginCancelled;
+	private System.Action<Provider> onLogoutFinished;
 
 	private Provider targetProvider = Provider.FACEBOOK;
 	// Use this for initialization
@@ -24,12 +30,12 @@ public class SocialExperience : MonoBehaviour
 		UIEventListener.Get (shareFacebook.gameObject).onClick += this.OnShareClick;
 
 		// Subscriptions are made before Initialize so the initialized event is not missed.
-		ProfileEvents.OnSoomlaProfileInitialized += () => {
+		ProfileEvents.OnSoomlaProfileInitialized += onInitialized = () => {
 			isInit= true;
 		};
 
 		// Only one pending action runs per login; liking takes precedence over sharing.
-		ProfileEvents.OnLoginFinished += (UserProfile, payload) => {
+		ProfileEvents.OnLoginFinished += onLoginFinished = (UserProfile, payload) => {
 			if (isLiking)
 			{
 				isLiking = false;
@@ -46,22 +52,31 @@ public class SocialExperience : MonoBehaviour
 		
 		// Any failed, cancelled or ended login clears the pending flags so a later login does not
 		// fire a stale action.
-		ProfileEvents.OnLoginFailed += (provider, arg2, arg3) => {
+		ProfileEvents.OnLoginFailed += onLoginFailed = (provider, arg2, arg3) => {
 			isLiking = false;
 			isSharing = false;
 		};
 		
-		ProfileEvents.OnLoginCancelled += (provider, arg2) => {
+		ProfileEvents.OnLoginCancelled += onLoginCancelled = (provider, arg2) => {
 			isLiking = false;
 			isSharing = false;
 		};
 		
-		ProfileEvents.OnLogoutFinished += (obj) => {
+		ProfileEvents.OnLogoutFinished += onLogoutFinished = (obj) => {
 			isLiking = false;
 			isSharing = false;
 		};
 		SoomlaProfile.Initialize ();	
 		Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.Small);
+	}
+
+	void OnDestroy ()
+	{
+		ProfileEvents.OnSoomlaProfileInitialized -= onInitialized;
+		ProfileEvents.OnLoginFinished -= onLoginFinished;
+		ProfileEvents.OnLoginFailed -= onLoginFailed;
+		ProfileEvents.OnLoginCancelled -= onLoginCancelled;
+		ProfileEvents.OnLogoutFinished -= onLogoutFinished;
 	}
 
 

@@ -69,7 +69,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy) foreach (MonoBehaviour b in behaviours(go)) enable(b);
 		}
 
-		/// <summary>Every object unloaded (OnDisable to all), with its timers, triggers and GUI.</summary>
+		/// <summary>Every object unloaded (OnDisable, then OnDestroy to all), with its timers, triggers and GUI.</summary>
 		static void unload()
 		{
 			foreach (GameObject go in scene.ToArray()) destroyNow(go);
@@ -180,6 +180,7 @@ namespace UnityEngine
 			if (!go) return;
 			if (go.activeInHierarchy) changed(go, false);
 			foreach (Transform child in go.transform.children.ToArray()) destroyNow(child.gameObject);
+			foreach (MonoBehaviour b in behaviours(go)) send(b, "OnDestroy");
 			foreach (Component c in go.components) c.destroyed = true;
 			go.destroyed = true;
 			scene.Remove(go);
