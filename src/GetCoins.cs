@@ -128,7 +128,8 @@ public class GetCoins : MonoBehaviour {
 	
     public void UpdateCurrency(bool success, string currencyName, int currencyAwarded)
     {
-			Preferences.addCoins(currencyAwarded);
+			if(success)
+				Preferences.addCoins(currencyAwarded);
 			goldcoins.text = Preferences.getCoins().ToString();
     }
 	
