@@ -332,9 +332,8 @@ public class Spawner : MonoBehaviour {
 		
 		if(numberofspawnpoints>0)
 		{
-			// Integer division truncates: 18/4 is 4, so three lanes sit at x = -5, -1 and 3 rather
-			// than being centred.
-			float offset = 18/(numberofspawnpoints+1);
+			// The lanes split x = -9 to 9 evenly: three sit at -4.5, 0 and 4.5.
+			float offset = 18f/(numberofspawnpoints+1);
 			
 			for(int i=1;i<=numberofspawnpoints;i++)
 			{

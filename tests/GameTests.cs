@@ -36,15 +36,15 @@ public class GameTests : SceneTest
 	public void storyLevelEndsInResultsWithItsScore()
 	{
 		start(1, false, ("level", 1), ("gametype", 0));
-		run("move -1", "wait 25");
+		run("move 0", "wait 25");
 		Assert.Equal(2, Engine.level);
 		Assert.Equal(15, drops().Count);
-		Assert.Equal(new[] { -5f, -1f, 3f }, drops().Select(d => d.x).Distinct().OrderBy(x => x));
+		Assert.Equal(new[] { -4.5f, 0f, 4.5f }, drops().Select(d => d.x).Distinct().OrderBy(x => x));
 		Assert.Equal(1, pref("currentlevel"));
 		Assert.Equal(1500, pref("maxpossiblescore"));
 		Assert.Equal(0, pref("gametype"));
 		// The 15th drop is still falling when the results load, 3 s after it.
-		Assert.Equal(100 * drops().Take(14).Count(d => d.x == -1), pref("currentscore"));
+		Assert.Equal(100 * drops().Take(14).Count(d => d.x == 0), pref("currentscore"));
 	}
 
 	[Fact]
@@ -151,13 +151,13 @@ public class GameTests : SceneTest
 
 	/// <summary>Plays a story level to its end: the produce dropped, the lanes, the speed and the kinds.</summary>
 	[Theory]
-	[InlineData(3, false, 20, "-5 -1 3", -3.5f, "tomato onion brocolli knife1")]
-	[InlineData(5, false, 25, "-6 -3 0 3", -4.7f, "tomato onion brocolli carrot knife1")]
-	[InlineData(7, false, 35, "-6 -3 0 3", -4.7f, "tomato onion brocolli carrot garlic knife1 bomb knife2")]
+	[InlineData(3, false, 20, "-4.5 0 4.5", -3.5f, "tomato onion brocolli knife1")]
+	[InlineData(5, false, 25, "-5.4 -1.8 1.8 5.4", -4.7f, "tomato onion brocolli carrot knife1")]
+	[InlineData(7, false, 35, "-5.4 -1.8 1.8 5.4", -4.7f, "tomato onion brocolli carrot garlic knife1 bomb knife2")]
 	[InlineData(10, false, 50, "-6 -3 0 3 6", -7.2f, "tomato onion brocolli carrot garlic cabbage knife1 bomb knife2 dynamite")]
 	[InlineData(12, false, 60, "-6 -3 0 3 6", -8.2f, "tomato onion brocolli carrot garlic cabbage knife1 bomb knife2 dynamite")]
-	[InlineData(14, false, 70, "-7 -5 -3 -1 1 3", -11.2f, "tomato onion brocolli carrot garlic cabbage knife1 bomb knife2 dynamite")]
-	[InlineData(14, true, 70, "-7 -5 -3 -1 1 3", -11.2f, "tomato onion brocolli carrot garlic cabbage pepper knife1 bomb knife2 dynamite")]
+	[InlineData(14, false, 70, "-6.43 -3.86 -1.29 1.29 3.86 6.43", -11.2f, "tomato onion brocolli carrot garlic cabbage knife1 bomb knife2 dynamite")]
+	[InlineData(14, true, 70, "-6.43 -3.86 -1.29 1.29 3.86 6.43", -11.2f, "tomato onion brocolli carrot garlic cabbage pepper knife1 bomb knife2 dynamite")]
 	public void storyLevelTable(int level, bool pepper, int produceDrops, string lanes, float speed, string kinds)
 	{
 		start(1, false, ("level", level), ("gametype", 0), ("pepperunlocked", pepper ? 1 : 0));
@@ -176,9 +176,9 @@ public class GameTests : SceneTest
 	{
 		start(1);
 		potAway();
-		for (int i = 0; i < 90 && !drops().Any(d => d.x == -6); i++) run("wait 1");
+		for (int i = 0; i < 90 && !drops().Any(d => d.x == -5.4f); i++) run("wait 1");
 		List<(string tag, float x)> dropped = drops();
-		int firstFourLane = dropped.FindIndex(d => d.x == -6 || d.x == -3 || d.x == 0);
+		int firstFourLane = dropped.FindIndex(d => d.x == -5.4f || d.x == -1.8f || d.x == 1.8f);
 		// Level 4 starts after 40 produce in all (25, then 35, then 40), not 25 + 35 + 40.
 		Assert.Equal(40, dropped.Take(firstFourLane).Count(d => produce.Contains(d.tag)));
 	}
