@@ -168,6 +168,13 @@ public class LevelSelectPots : MonoBehaviour {
 				}
 			}
 		}
+		// Taken off first, so enabling the page again does not add the handlers twice.
+		UIEventListener.Get(pot1.gameObject).onClick -= OnPot1Click;
+		UIEventListener.Get(pot2.gameObject).onClick -= OnPot2Click;
+		UIEventListener.Get(pot3.gameObject).onClick -= OnPot3Click;
+		UIEventListener.Get(pot4.gameObject).onClick -= OnPot4Click;
+		UIEventListener.Get(pot5.gameObject).onClick -= OnPot5Click;
+		UIEventListener.Get(pot6.gameObject).onClick -= OnPot6Click;
 		UIEventListener.Get(pot1.gameObject).onClick += OnPot1Click;
 		UIEventListener.Get(pot2.gameObject).onClick += OnPot2Click;
 		UIEventListener.Get(pot3.gameObject).onClick += OnPot3Click;
