@@ -126,9 +126,7 @@ public class CameraScrollShop : MonoBehaviour {
 							if(distanceMagnitude < maxClickDist)
 							{
 								
-								// Raycasts from the first touch even when another finger ended, so
-								// with two fingers the hit can come from a different point.
-								Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+								Ray ray = Camera.main.ScreenPointToRay(touch.position);
 								RaycastHit hit =  new RaycastHit();
 								if(Physics.Raycast(ray, out hit)){
 									// Set before the coin check so a refused purchase is also

@@ -92,8 +92,7 @@ public class SwipeDetector : MonoBehaviour
                 // pot1 to pot6 or txt1 to txt6.
                 if(Mathf.Sqrt(direction.x*direction.x+direction.y*direction.y)<maxClickDist)
                 {
-                    // The ray uses the first touch, not necessarily the one that just ended.
-                    Ray ray = Camera.main.ScreenPointToRay((Vector3)Input.GetTouch(0).position);
+                    Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position);
 				    RaycastHit hit = new RaycastHit();
                     if (Physics.Raycast(ray, out hit))
 				    {
