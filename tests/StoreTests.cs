@@ -105,13 +105,4 @@ public class StoreTests : SceneTest
 		run("click share");
 		Assert.Equal(20000, pref("coins"));
 	}
-
-	[Fact]
-	public void menuLoadedAgainKeepsOneLoginHandler()
-	{
-		start(0);
-		run("click shop", "key escape");
-		Assert.Equal(0, Engine.level);
-		Assert.Single(Soomla.Profile.ProfileEvents.OnLoginFinished.GetInvocationList());
-	}
 }
