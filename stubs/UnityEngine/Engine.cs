@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static bool quit { get; internal set; }
 		public static IList<GameObject> objects { get { return scene.ToArray(); } }
 
-		/// <summary>A new run: the last scene is unloaded (OnDisable to all), prefs emptied, the clock and Random restarted.</summary>
+		/// <summary>A new run: the last scene is unloaded (OnDisable, then OnDestroy to all), prefs emptied, the clock and Random restarted.</summary>
 		public static void reset()
 		{
 			unload();
@@ -55,7 +55,7 @@ namespace UnityEngine
 			AdColony.reset();
 		}
 
-		/// <summary>Unloads the scene (OnDisable to all) and builds scene n; its OnEnables follow the build.</summary>
+		/// <summary>Unloads the scene (OnDisable, then OnDestroy to all) and builds scene n; its OnEnables follow the build.</summary>
 		public static void load(int n)
 		{
 			unload();
