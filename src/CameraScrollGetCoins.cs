@@ -162,7 +162,7 @@ public class CameraScrollGetCoins : MonoBehaviour {
 								return;
 							}
 							GameObject.Find("errormsg").GetComponent<TextMesh>().text = string.Empty;
-							Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position);
+							Ray ray = Camera.main.ScreenPointToRay(touch.position);
 							RaycastHit hit = new RaycastHit();
 			
 							if( Physics.Raycast (ray,out hit))

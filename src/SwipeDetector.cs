@@ -92,7 +92,7 @@ public class SwipeDetector : MonoBehaviour
                 // pot1 to pot6 or txt1 to txt6.
                 if(Mathf.Sqrt(direction.x*direction.x+direction.y*direction.y)<maxClickDist)
                 {
-                    Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position);
+                    Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				    RaycastHit hit = new RaycastHit();
                     if (Physics.Raycast(ray, out hit))
 				    {
