@@ -119,8 +119,8 @@ public class CameraScrollShop : MonoBehaviour {
 					else
 					{
 						if(isSwipe){
-							Vector2 temp = touch.position-fingerStartPos;
-							float distanceMagnitude = Mathf.Sqrt(temp.x*temp.x + temp.y*temp.y);
+							Vector2 direction = touch.position-fingerStartPos;
+							float distanceMagnitude = Mathf.Sqrt(direction.x*direction.x + direction.y*direction.y);
 							// A tap is a touch that moved under 3 pixels from where it began and
 							// was not canceled.
 							if(distanceMagnitude < maxClickDist)
@@ -254,9 +254,7 @@ public class CameraScrollShop : MonoBehaviour {
 	
 
 	private void GetCoinsWindow(int windowID){
-		string desc=string.Empty;
-		
-			desc="That item costs "+ required+" Gold Coins. You have "+Preferences.getCoins()+" Gold Coins. You need "
+		string desc="That item costs "+ required+" Gold Coins. You have "+Preferences.getCoins()+" Gold Coins. You need "
 					+deficit+" more Gold Coins. Do you wish to get more coins?";
 		// Label band is a sixth of screen height; buttons sit two bands below the text.
 		float labelHeight=(Screen.height/2)/3;

@@ -127,8 +127,7 @@ public class Shop : MonoBehaviour
 
 	void ShowDeficitMessage ()
 	{
-		string msg = string.Empty;
-		msg = "That item costs " + required + " Gold Coins. You have " + Preferences.getCoins () + " Gold Coins. You need " + deficit + " more Gold Coins. Do you wish to get more coins?";
+		string msg = "That item costs " + required + " Gold Coins. You have " + Preferences.getCoins () + " Gold Coins. You need " + deficit + " more Gold Coins. Do you wish to get more coins?";
 
 		// Clears earlier handlers so Yes and No fire once, not once per past deficit message.
 		msgbx.removeEvents ();

@@ -337,8 +337,7 @@ public class Spawner : MonoBehaviour {
 			
 			for(int i=1;i<=numberofspawnpoints;i++)
 			{
-				Vector3 temp = new Vector3(-9+(i*offset),6.5f,0);
-				spawnpoints[i-1]=temp;
+				spawnpoints[i-1]=new Vector3(-9+(i*offset),6.5f,0);
 				
 				
 			}

@@ -25,19 +25,13 @@ public class Utility
 	public static float ConvertWidthToCoordinates(int pixels)
 	{
 
-			float coordinate;
-			
-			coordinate=-7.5f+15.0f*(((float)pixels)/((float)Screen.width));
-			
-			return coordinate ;
+			return -7.5f+15.0f*(((float)pixels)/Screen.width);
 	}
 	
 	public static float ConvertWidthToPixels(float Coordinates)	
 	{
 		
-			float pixels=((Coordinates+7.5f)/15.0f)*Screen.width;
-			
-			return pixels;
+			return ((Coordinates+7.5f)/15.0f)*Screen.width;
 	}
 	
 	
@@ -47,11 +41,7 @@ public class Utility
 	public static float ConvertHeightToCoordinates(int pixels)
 	{
 
-			float coordinate;
-			
-			coordinate=-5.0f+10.0f*(((float)pixels)/((float)Screen.height));
-			
-			return coordinate ;
+			return -5.0f+10.0f*(((float)pixels)/Screen.height);
 	}
 
 	/// <summary>
@@ -61,9 +51,7 @@ public class Utility
 	public static float ConvertHeightToPixels(float Coordinates)
 	{
 		
-			float pixels=(((-1)*Coordinates+5.0f)/10.0f)*Screen.height;
-			
-			return pixels;
+			return (((-1)*Coordinates+5.0f)/10.0f)*Screen.height;
 	}
 	
 	/// <summary>
