@@ -14,9 +14,9 @@ public class Spawner : MonoBehaviour {
 	
 	Vector3[] spawnpoints;
 	
-	public float SpawnRate = 1f;
+	public float SpawnRate = SPAWN_SLOW;
 	public float initialDelay = 3f;
-	private float speed = -2.5f;
+	private float speed = SPEED_ZERO;
 	
 	/// <summary>
 	/// These three counts cap how many entries of each prefab array may be picked, so each must not
@@ -63,7 +63,7 @@ public class Spawner : MonoBehaviour {
 			level = PlayerPrefs.GetInt("level",0);
 			Gametype = PlayerPrefs.GetInt("gametype",1);
 			maxachievablescore=0;
-		    if(Gametype==0)
+		    if(Gametype==Constants.ARCADE)
 			{
 				PrepareArcadeLevel(level);
 			}
