@@ -47,12 +47,12 @@ public class EndLevelTouchScript : MonoBehaviour {
 
 		// In story mode a score below a fifth of the max possible score counts as a fail even if
 		// the level reported success; for example, a max of 10000 means a score under 2000 fails.
-		if (score < (int)(maxscore/5f) && gametype==0) {
+		if (score < (int)(maxscore/5f) && gametype==Constants.ARCADE) {
 			success = 0;
 		}
 
 
-		if (gametype == 0) {
+		if (gametype == Constants.ARCADE) {
 			if (success == 1) {
 				GameObject.Find ("levelpassed").GetComponent<TextMesh> ().text = "LEVEL " + level + " PASSED";
 			} else {
@@ -69,7 +69,7 @@ public class EndLevelTouchScript : MonoBehaviour {
 		
 		// Stars, unlocking and story gold only happen on a story-mode pass. A failed story run and
 		// any endless run skip them and hide the next button.
-		if(success == 1 && gametype==0){
+		if(success == 1 && gametype==Constants.ARCADE){
 			//just in case the asset bundle unloads them and destroys them
 			starsprites = new Sprite[]{
 				Resources.Load<Sprite> ("Sprites/tomatoes0"),
@@ -94,7 +94,7 @@ public class EndLevelTouchScript : MonoBehaviour {
 			}
 		
 			//checking if the player did not pass the level in story mode
-		}else if(success == 0 && gametype == 0){
+		}else if(success == 0 && gametype == Constants.ARCADE){
 			GameObject.Find ("next").SetActive (false);
 
 		}else if(gametype == 1){
@@ -118,7 +118,7 @@ public class EndLevelTouchScript : MonoBehaviour {
 			GameObject.Find ("gold").GetComponent<TextMesh>().text = "Gold " + gold1 + " + " + gold2 +" BONUS";
 		}
 
-		if(gametype == 0){
+		if(gametype == Constants.ARCADE){
 			GameObject.Find ("comment").GetComponent<TextMesh>().text = ""; //no comment in storymode yet.
 		}else{
 			GameObject.Find ("comment").GetComponent<TextMesh>().text = comment;
@@ -269,7 +269,7 @@ public class EndLevelTouchScript : MonoBehaviour {
 				PlayerPrefs.SetInt("level",level+1);
 				// Next always starts story mode, since the next button is only left active on a
 				// story pass.
-				PlayerPrefs.SetInt("gametype",0);
+				PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 				Application.LoadLevel(1);
 			}
 			//player pressed the restart level button

@@ -198,7 +198,7 @@ public class LevelSelectPots : MonoBehaviour {
 				if(levelunlocked>=(potlevel+1))
 				{
 					PlayerPrefs.SetInt("level",(potlevel+1));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}
@@ -218,7 +218,7 @@ public class LevelSelectPots : MonoBehaviour {
 				if(levelunlocked>=(potlevel+2))
 				{
 					PlayerPrefs.SetInt("level",(potlevel+2));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}
@@ -238,7 +238,7 @@ public class LevelSelectPots : MonoBehaviour {
 				{
 					audio.Play();
 					PlayerPrefs.SetInt("level",(potlevel+3));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}
@@ -257,7 +257,7 @@ public class LevelSelectPots : MonoBehaviour {
 				if(levelunlocked>=(potlevel+4))
 				{
 					PlayerPrefs.SetInt("level",(potlevel+4));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}
@@ -276,7 +276,7 @@ public class LevelSelectPots : MonoBehaviour {
 				if(levelunlocked>=(potlevel+5))
 				{
 					PlayerPrefs.SetInt("level",(potlevel+5));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}
@@ -295,7 +295,7 @@ public class LevelSelectPots : MonoBehaviour {
 				if(levelunlocked>=(potlevel+6))
 				{
 					PlayerPrefs.SetInt("level",(potlevel+6));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}

@@ -142,7 +142,7 @@ public class LoadLevelSelect : MonoBehaviour {
 				{
 					audio.Play();
 					PlayerPrefs.SetInt("level",(potlevel+potnumber));
-					PlayerPrefs.SetInt("gametype",0);
+					PlayerPrefs.SetInt("gametype",Constants.ARCADE);
 					Application.LoadLevel(1);
 				}
 			}
